@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Puzzle : MonoBehaviour // An element of the puzzle to solve; CharacterMovement counts them
+{
+}
