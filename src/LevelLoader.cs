@@ -13,6 +13,11 @@ public class LevelLoader : MonoBehaviour
 
     public static LevelLoader instance;
 
+    private void Awake()
+    {
+        instance = this;
+    }
+
     public void LoadLevel(int sceneIndex)
     {
         StartCoroutine(LoadAsync(sceneIndex));
