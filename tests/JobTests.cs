@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md: the Filled scene of example/ played frame by frame.
+// One test for each job the scripts offer: the Filled scene of example/ played frame by frame.
 using UnityEngine;
 using Xunit;
 
